@@ -53,7 +53,7 @@ namespace ExcelAddIn.Transformer {
                     yield return invoice;
                 }
             } finally {
-                Marshal.ReleaseComObject(range);
+                if (Marshal.IsComObject(range)) Marshal.ReleaseComObject(range);
             }
         }
         
