@@ -21,9 +21,9 @@ namespace ExcelAddIn.Transformer {
             // A sheet qualifies only if its name starts with "20" and cell C1 reads "Došlé faktúry
             // " plus that same name, e.g. sheet "2015" needs "Došlé faktúry 2015".
             if (sheetName.StartsWith("20")) {
-                dynamic c = ((Excel.Range)(worksheet.Cells[1, "C"])).Value;
-                string accountName = string.Format("Došlé faktúry {0}", sheetName);
-                return (accountName == c);
+                dynamic title = ((Excel.Range)(worksheet.Cells[1, "C"])).Value;
+                string expectedTitle = string.Format("Došlé faktúry {0}", sheetName);
+                return (expectedTitle == title);
             }
             return false;
         }
@@ -48,14 +48,14 @@ namespace ExcelAddIn.Transformer {
         
         private static string GetColumnName(int column) {
             List<char> columnName = new List<char>(2);
-            int reminder = 0;
+            int remainder = 0;
             // Letters are base 26 with no zero digit: 28 gives 'B' and then 'A', reversed to "AB".
             // Zero or a negative number gives an empty string.
             while ((column > 0)) {
-                reminder = ((column - 1) 
+                remainder = ((column - 1) 
                             % 26);
-                columnName.Add((char)(('A' + reminder)));
-                column = ((column - reminder) 
+                columnName.Add((char)(('A' + remainder)));
+                column = ((column - remainder) 
                             / 26);
             }
             columnName.Reverse();
