@@ -13,7 +13,7 @@ namespace ExcelAddIn.Transformer {
         public static Excel.Worksheet FindSupportedWorksheet(Excel.Workbook workbook) {
             // Returns null when no sheet qualifies; if several do, the first in workbook order
             // wins.
-            return ((Excel.Worksheet)(workbook.Worksheets.OfType<Excel.Worksheet>().FirstOrDefault(IsCompatibleWorksheet)));
+            return workbook.Worksheets.OfType<Excel.Worksheet>().FirstOrDefault(IsCompatibleWorksheet);
         }
         
         private static bool IsCompatibleWorksheet(Excel.Worksheet worksheet) {
@@ -21,9 +21,9 @@ namespace ExcelAddIn.Transformer {
             // A sheet qualifies only if its name starts with "20" and cell C1 reads "Došlé faktúry
             // " plus that same name, e.g. sheet "2015" needs "Došlé faktúry 2015".
             if (sheetName.StartsWith("20")) {
-                dynamic title = ((Excel.Range)(worksheet.Cells[1, "C"])).Value;
+                dynamic title = ((Excel.Range)worksheet.Cells[1, "C"]).Value;
                 string expectedTitle = string.Format("Došlé faktúry {0}", sheetName);
-                return (expectedTitle == title);
+                return expectedTitle == title;
             }
             return false;
         }
@@ -51,12 +51,10 @@ namespace ExcelAddIn.Transformer {
             int remainder = 0;
             // Letters are base 26 with no zero digit: 28 gives 'B' and then 'A', reversed to "AB".
             // Zero or a negative number gives an empty string.
-            while ((column > 0)) {
-                remainder = ((column - 1) 
-                            % 26);
-                columnName.Add((char)(('A' + remainder)));
-                column = ((column - remainder) 
-                            / 26);
+            while (column > 0) {
+                remainder = (column - 1) % 26;
+                columnName.Add((char)('A' + remainder));
+                column = (column - remainder) / 26;
             }
             columnName.Reverse();
             return new string(columnName.ToArray());
