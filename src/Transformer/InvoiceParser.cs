@@ -32,7 +32,6 @@ namespace ExcelAddIn.Transformer {
                 var countColumn = valueArray.GetLength(1);
                 var countRows = valueArray.GetLength(0);
 
-                InvoiceData invoice;
                 for (int i = 1; i <= countRows; i++) {
                     bool empty = true;
                     // Column 1 is left out here: a row whose other columns are all null is
@@ -45,7 +44,7 @@ namespace ExcelAddIn.Transformer {
 
                     // Maps sheet column IDCol to its array index; a blank id converts to 0.
                     var id = Convert.ToInt32(valueArray[i, IDCol - startCol + 1]);
-                    invoice = new InvoiceData(valueArray[i, 2], valueArray[i, 3],
+                    var invoice = new InvoiceData(valueArray[i, 2], valueArray[i, 3],
                         valueArray[i, 4], valueArray[i, 6], valueArray[i, 8], valueArray[i, 1], id);
 
                     invoice.DestAccount = valueArray[i, 5];
